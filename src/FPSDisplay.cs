@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class FPSDisplay : MonoBehaviour {
+
+    float deltaTime = 0.0f;
+
+    // Update is called once per frame
+    void Update () {
+        // Smooths frame time: each frame moves the average 10% of the way to the latest value.
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+	}
+
+    void OnGUI()
+    {
+        int w = Screen.width, h = Screen.height;
+
+        GUIStyle style = new GUIStyle();
+
+        Rect rect = new Rect(w/2, 0, w, h * 2 / 100);
+        style.alignment = TextAnchor.UpperLeft;
+        // Font height is 8% of the screen height; the label is placed from the horizontal middle.
+        style.fontSize = h * 2 / 25;
+        style.normal.textColor = new Color(0.0f, 0.0f, 0.5f, 1.0f);
+        float msec = deltaTime * 1000.0f;
+        float fps = 1.0f / deltaTime;
+        string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+        GUI.Label(rect, text, style);
+    }
+
+
+
+
+
+}
