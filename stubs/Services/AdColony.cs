@@ -1,0 +1,60 @@
+// Stand-in for the AdColony SDK: rewarded videos that load at once and, once shown, play for two
+// seconds to their end and grant their zone's reward. No network and no real ads.
+using System;
+using UnityEngine;
+
+namespace AdColony
+{
+    public enum AdOrientationType { AdColonyOrientationAll }
+
+    public class AdOptions
+    {
+        public bool ShowPrePopup, ShowPostPopup;
+    }
+
+    public class AppOptions
+    {
+        public string UserId, GdprConsentString;
+        public AdOrientationType AdOrientation;
+        public bool GdprRequired;
+    }
+
+    public class InterstitialAd
+    {
+        public readonly string ZoneId;
+
+        public InterstitialAd(string zoneId) { ZoneId = zoneId; }
+    }
+
+    public static class Ads
+    {
+        /// <summary>What the last Configure was given.</summary>
+        public static string AppId;
+        public static AppOptions Options;
+        public static string[] ZoneIds;
+        /// <summary>How many videos were shown.</summary>
+        public static int ShownCount;
+
+        public static event Action<InterstitialAd> OnRequestInterstitial;
+        /// <summary>zone, success, reward name, reward amount.</summary>
+        public static event Action<string, bool, string, int> OnRewardGranted;
+
+        public static void Configure(string appId, AppOptions options, string[] zoneIds)
+        {
+            AppId = appId;
+            Options = options;
+            ZoneIds = zoneIds;
+        }
+
+        public static void RequestInterstitialAd(string zoneId, AdOptions adOptions)
+        {
+            if (OnRequestInterstitial != null) OnRequestInterstitial(new InterstitialAd(zoneId));
+        }
+
+        public static void ShowAd(InterstitialAd ad)
+        {
+            ShownCount++;
+            Engine.After(2f, () => { if (OnRewardGranted != null) OnRewardGranted(ad.ZoneId, true, "Hearts", 2); });
+        }
+    }
+}
