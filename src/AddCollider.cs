@@ -11,10 +11,8 @@ public class AddCollider : MonoBehaviour {
 
 	public void CreateCollidersNow(){
 
-		// The new collider is added first and then fetched back, so a second EdgeCollider2D
-		// already on the object could be the one that receives the points.
-		gameObject.AddComponent<EdgeCollider2D>();
-		EdgeCollider2D edge = GetComponent<EdgeCollider2D>();
+		// The points go to the collider added here, even when the piece already had one.
+		EdgeCollider2D edge = gameObject.AddComponent<EdgeCollider2D>();
 
 		if(gameObject.name == "Start Floor"){
 			

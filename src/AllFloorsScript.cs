@@ -146,10 +146,11 @@ public class AllFloorsScript : MonoBehaviour {
 						for(int j=0; j< 86; j++){
 							nextGO.GetComponent<EdgeAdjusterScript>().FirstPointPlus();
 						}
-						// After 86 steps, one smaller 0.003 step finishes the trim. offsetValue
-						// stays at 0.003 afterward.
+						// After 86 steps, one smaller 0.003 step finishes the trim; then the step goes
+						// back to 0.005.
 						nextGO.GetComponent<EdgeAdjusterScript>().offsetValue = 0.003f;
 						nextGO.GetComponent<EdgeAdjusterScript>().FirstPointPlus();
+						nextGO.GetComponent<EdgeAdjusterScript>().offsetValue = 0.005f;
 					}
 					else{
 						for(int j=0; j< 43; j++){
@@ -164,11 +165,11 @@ public class AllFloorsScript : MonoBehaviour {
 
 	public void CreateSlopeTriggers(){
 
-		GameObject parentGO = new GameObject();
+		GameObject parentGO = null;
 
-		// An existing "Slope Triggers" parent is reused. An unused empty object is still created
-		// on every call.
+		// An existing "Slope Triggers" parent is reused; a new one is made only when none exists.
 		if(GameObject.Find("Slope Triggers") == null){
+			parentGO = new GameObject();
 			parentGO.name = "Slope Triggers";
 			parentGO.transform.position = Vector3.zero;
 		}

@@ -12,12 +12,12 @@ public class EnvironmentScript : MonoBehaviour {
 	
 	public void CreateRailings()
     {
-        // A new object is always created; when "Railing Triggers" already exists, the new one
-        // stays in the scene as an empty object.
-        GameObject subManager = new GameObject();
+        // An existing "Railing Triggers" parent is reused; a new one is made only when none exists.
+        GameObject subManager = null;
 
         if (GameObject.Find("Railing Triggers") == null)
         {
+            subManager = new GameObject();
             subManager.name = "Railing Triggers";
             subManager.transform.position = Vector3.zero;
         }
@@ -31,13 +31,12 @@ public class EnvironmentScript : MonoBehaviour {
             GameObject child = transform.GetChild(i).gameObject;
             if (child.name == "Simple Railings")
             {
-                // A box collider is rebuilt only when one already exists; a rail with none needs
-                // one, or the next line fails.
+                // Any old box collider is replaced, and every rail gets a new box.
                 if (child.GetComponent<BoxCollider2D>() != null)
                 {
                     DestroyImmediate(child.GetComponent<BoxCollider2D>());
-                    child.AddComponent<BoxCollider2D>();
                 }
+                child.AddComponent<BoxCollider2D>();
 
                 child.GetComponent<BoxCollider2D>().isTrigger = false;
                 child.tag = "Rail";

@@ -84,7 +84,7 @@ public class LevelBoxScript : MonoBehaviour {
             // The banner is shown before the fade starts so it is up while the level loads.
             AllAdsManager.ShowBanner();
             //Load scene
-            SimpleSceneFader.ChangeSceneWithFade("City_Level_" + gameObject.name);
+            SimpleSceneFader.ChangeSceneWithFade(SceneManager.GetActiveScene().name.Replace("Select", "") + gameObject.name);
         }
         else
         {

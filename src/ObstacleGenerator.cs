@@ -52,10 +52,22 @@ public class ObstacleGenerator : MonoBehaviour {
 
 	void CreateMediumSegment ()
 	{
+		int rand = Random.Range (0, mediumSegments.Count);
+		float x = lastSegment.transform.position.x + lastSegment.GetComponent<SegmentScript> ().segmentLength / 2 + mediumSegments [rand].GetComponent<SegmentScript> ().segmentLength / 2;
+		float y = -3f;
+		float z = 0f;
+		GameObject toCreateNext = Instantiate (mediumSegments [rand], new Vector3 (x, y, z), Quaternion.identity) as GameObject;
+		lastSegment = toCreateNext;
 	}
 
 	void CreateHardSegment ()
 	{
+		int rand = Random.Range (0, hardSegments.Count);
+		float x = lastSegment.transform.position.x + lastSegment.GetComponent<SegmentScript> ().segmentLength / 2 + hardSegments [rand].GetComponent<SegmentScript> ().segmentLength / 2;
+		float y = -3f;
+		float z = 0f;
+		GameObject toCreateNext = Instantiate (hardSegments [rand], new Vector3 (x, y, z), Quaternion.identity) as GameObject;
+		lastSegment = toCreateNext;
 	}
 	
 }

@@ -49,7 +49,9 @@ public class SoundManager : MonoBehaviour {
    
     public static void PlayPushForwardSound()
     {
-        
+        GameObject soundManager = GameObject.FindGameObjectWithTag("SoundManager");
+        AudioClip pushForward = soundManager.GetComponent<SoundManager>().pushForwardSound;
+        soundManager.GetComponent<AudioSource>().PlayOneShot(pushForward);
     }
 
     public static void PlayJumpSound()
@@ -68,7 +70,9 @@ public class SoundManager : MonoBehaviour {
 
     public static void PlayOnRailingSound()
     {
-        
+        GameObject soundManager = GameObject.FindGameObjectWithTag("SoundManager");
+        AudioClip onRailing = soundManager.GetComponent<SoundManager>().onRailingSound;
+        soundManager.GetComponent<AudioSource>().PlayOneShot(onRailing);
     }
 
     public static void PlayDieSound()
