@@ -225,15 +225,34 @@ namespace UnityEngine
             return q.x >= p.Min(v => v.x) && q.x <= p.Max(v => v.x) && q.y >= p.Min(v => v.y) && q.y <= p.Max(v => v.y);
         }
 
-        static bool Overlap(Collider2D a, Collider2D b)
+        /// <summary>A collider's outline this step, with its bounds and its body.</summary>
+        class Shape
         {
-            Vector2[] p = a.WorldPoints(), q = b.WorldPoints();
-            if (p.Length == 0 || q.Length == 0) return false;
-            if (a.Closed && q.Any(v => Inside(p, v))) return true;
-            if (b.Closed && p.Any(v => Inside(q, v))) return true;
-            int n = a.Closed ? p.Length : p.Length - 1;
+            public Collider2D collider;
+            public Vector2[] points;
+            public float minX, maxX, minY, maxY;
+            public Rigidbody2D body;
+
+            public Shape(Collider2D c)
+            {
+                collider = c;
+                points = c.WorldPoints();
+                body = c.Body();
+                if (points.Length == 0) return;
+                minX = points.Min(v => v.x); maxX = points.Max(v => v.x);
+                minY = points.Min(v => v.y); maxY = points.Max(v => v.y);
+            }
+        }
+
+        static bool Overlap(Shape a, Shape b)
+        {
+            if (a.points.Length == 0 || b.points.Length == 0) return false;
+            if (a.maxX < b.minX || b.maxX < a.minX || a.maxY < b.minY || b.maxY < a.minY) return false;
+            if (a.collider.Closed && b.points.Any(v => Inside(a.points, v))) return true;
+            if (b.collider.Closed && a.points.Any(v => Inside(b.points, v))) return true;
+            int n = a.collider.Closed ? a.points.Length : a.points.Length - 1;
             for (int i = 0; i < n; i++)
-                if (Crossings(q, b.Closed, p[i], p[(i + 1) % p.Length]).Any()) return true;
+                if (Crossings(b.points, b.collider.Closed, a.points[i], a.points[(i + 1) % a.points.Length]).Any()) return true;
             return false;
         }
 
@@ -243,16 +262,19 @@ namespace UnityEngine
         /// </summary>
         static void Triggers(List<Collider2D> colliders)
         {
+            List<Shape> shapes = colliders.Select(c => new Shape(c)).ToList();
             HashSet<Tuple<Collider2D, Collider2D>> now = new HashSet<Tuple<Collider2D, Collider2D>>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < shapes.Count; i++)
+            {
+                if (shapes[i].body == null) continue;
+                for (int j = 0; j < shapes.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    Rigidbody2D ba = a.Body(), bb = b.Body();
-                    if ((ba == null && bb == null) || ba == bb) continue;
-                    if (Overlap(a, b)) now.Add(Tuple.Create(a, b));
+                    Shape a = shapes[Math.Min(i, j)], b = shapes[Math.Max(i, j)];
+                    if (i == j || (j < i && shapes[j].body != null)) continue;
+                    if ((!a.collider.isTrigger && !b.collider.isTrigger) || a.body == b.body) continue;
+                    if (Overlap(a, b)) now.Add(Tuple.Create(a.collider, b.collider));
                 }
+            }
             foreach (Tuple<Collider2D, Collider2D> pair in touching.Where(p => !now.Contains(p)).ToArray())
                 Tell(pair, "OnTriggerExit2D");
             HashSet<Tuple<Collider2D, Collider2D>> before = touching;
