@@ -1,5 +1,6 @@
-// Stand-in for the AdColony SDK: rewarded videos that load at once and, once shown, play for two
-// seconds to their end and grant their zone's reward. No network and no real ads.
+// Stand-in for the AdColony SDK: rewarded videos of the configured zones that load at once and,
+// once shown, play for two seconds to their end and grant their zone's reward. No network and no
+// real ads.
 using System;
 using UnityEngine;
 
@@ -46,9 +47,10 @@ namespace AdColony
             ZoneIds = zoneIds;
         }
 
+        /// <summary>Nothing loads before Configure, nor for a zone it was not given.</summary>
         public static void RequestInterstitialAd(string zoneId, AdOptions adOptions)
         {
-            if (OnRequestInterstitial != null) OnRequestInterstitial(new InterstitialAd(zoneId));
+            if (ZoneIds != null && Array.IndexOf(ZoneIds, zoneId) >= 0 && OnRequestInterstitial != null) OnRequestInterstitial(new InterstitialAd(zoneId));
         }
 
         public static void ShowAd(InterstitialAd ad)
