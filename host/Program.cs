@@ -275,8 +275,11 @@ public static class Program
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;
-            IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
+            IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
                 .Select(f => f.Name + "=" + Describe(f.GetValue(c)));
+            if (c is EdgeCollider2D)
+                fields = fields.Concat(new[] { "points=" + string.Join(" ", ((EdgeCollider2D)c).points.Select(p =>
+                    "(" + p.x.ToString("0.####", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.####", CultureInfo.InvariantCulture) + ")")) });
             lines.Add("  " + c.GetType().Name + " " + string.Join(", ", fields));
         }
         if (go.transform.childCount > 0)
