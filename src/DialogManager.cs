@@ -65,12 +65,12 @@ public class DialogManager : MonoBehaviour
         if (OnDialogCanceled != null)
         {
             OnDialogCanceled();
-
-            // Both handlers are cleared after either one fires, so each subscription applies to a
-            // single dialog only.
-            OnDialogCanceled = null;           
-            OnDialogButtonPressed = null;
         }
+
+        // Both handlers are cleared after either button, so each subscription applies to a
+        // single dialog only.
+        OnDialogCanceled = null;           
+        OnDialogButtonPressed = null;
     }
 
     public void OKClicked()
