@@ -38,7 +38,7 @@ public static class Program
         "show <object>               the object's position, children and script fields\n" +
         "Objects are found by name; 'Middle Floor#3' is the third of that name.";
 
-    static bool editing;
+    static bool editing, loaded;
     static int soundsSeen;
 
     /// <summary>Loads the first scene, as the player does when the game starts.</summary>
@@ -46,9 +46,10 @@ public static class Program
     {
         foreach (KeyValuePair<string, string> price in Prices) Stores.StoreCatalog.Prices[price.Key] = price.Value;
         Scenes.Install();
+        SceneManager.sceneLoaded += (scene, mode) => loaded = true;
         SceneManager.LoadScene("Start");
         Engine.Step();
-        editing = false;
+        editing = loaded = false;
     }
 
     public static void Main(string[] args)
@@ -111,11 +112,24 @@ public static class Program
         if (!editing) Settle();
     }
 
-    /// <summary>One frame, then more while a scene change is fading.</summary>
+    /// <summary>
+    /// One frame, then more while a scene change is fading or a scene just loaded has yet to start;
+    /// a fade is printed as the player sees it.
+    /// </summary>
     public static void Settle()
     {
+        string from = SceneManager.GetActiveScene().name;
+        float darkest = 0;
         Engine.Step();
-        for (int i = 0; i < 300 && GameObject.Find("Scene Fader") != null; i++) Engine.Step();
+        for (int i = 0; i < 300 && (GameObject.Find("Scene Fader") != null || loaded); i++)
+        {
+            loaded = false;
+            GameObject fader = GameObject.Find("Scene Fader");
+            if (fader != null && fader.GetComponent<Image>() != null) darkest = Math.Max(darkest, fader.GetComponent<Image>().color.a);
+            Engine.Step();
+        }
+        if (darkest > 0)
+            Console.WriteLine("Fade: " + from + " darkened to " + darkest + ", " + SceneManager.GetActiveScene().name + " brightened");
     }
 
     /// <summary>

@@ -234,7 +234,7 @@ public static partial class Scenes
         // goes after three seconds.
         UI("Character", gui.transform, 0, 0, 400, 600).AddComponent<RepositionCharacter>();
         GUIMainCamera effects = cam.AddComponent<GUIMainCamera>();
-        GameObject title = Picture("Title", gui.transform, 0, 250);
+        GameObject title = Picture("Game Title", gui.transform, 0, 250);
         title.AddComponent<GUIEffects>().isPopUp = true;
         Trigger(title, null, effects.ButtonDismissExample);
         Picture("Splash", gui.transform).AddComponent<DestroyAfterTime>().destroyAfterThisTIme = 3f;
