@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +12,7 @@ public class MenuTests
 
     static Transform At(string name) { return Program.Find(name).transform; }
 
-    static List<string> Sounds() { return GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>().played; }
+    static AudioSource Sound() { return GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>(); }
 
     [Fact]
     public void J1_StartScreen_FreeGiftVideoGivesTwoHearts_LeaderboardOpens_PlayOpensWorldSelect()
@@ -93,13 +92,12 @@ public class MenuTests
         Game.Start();
         Game.Do("call Main Camera SoundButtonReleased", "call Main Camera LeaderboardButtonClicked",
             "call Main Camera SoundButtonReleased", "call Main Camera PlayButtonClicked");
-        Assert.Equal(new[] { "click (silent)", "click" }, Sounds().Skip(Sounds().Count - 2));
+        Assert.Equal(new[] { "click (silent)", "click" }, Sound().played.Skip(Sound().played.Count - 2));
 
         Game.Do("call Main Camera PlayButtonReleased", "call Main Camera LoadCityLevel", "press 1", "tap", "key down right", "key up right", "wait 2.8");
-        Assert.Equal(1f, GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>().pitch);
+        Assert.Equal(1f, Sound().pitch);
         Game.Do("move Skater 44 -2.2", "wait 0.3", "key down up", "key up up", "wait 1");
-        List<string> level = Sounds().SkipWhile(s => s != "push").ToList();
-        Assert.Equal(new[] { "push", "star (pitch 2)", "star (pitch 2)", "trophy", "jump", "slide" }, level);
+        Assert.Equal(new[] { "push", "star (pitch 2)", "star (pitch 2)", "trophy", "jump", "slide" }, Sound().played.SkipWhile(c => c != "push"));
     }
 
     [Fact]
