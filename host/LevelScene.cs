@@ -142,7 +142,7 @@ public static partial class Scenes
         skater.startMarker = GameObject.Find("Start_Marker");
         skater.tapToStartText = gui.GetChild(5).gameObject;
 
-        GameObject detector = Node("Rail Detector", rider.transform, 0, 0.5f);
+        GameObject detector = Node("Rail Detector", rider.transform);
         detector.AddComponent<BoxCollider2D>().isTrigger = true;
         GameObject shine = Node("Shine", rider.transform);
         shine.SetActive(false);
@@ -200,6 +200,7 @@ public static partial class Scenes
         creator.bus = Art("Bus", 6, 3.25f);
         creator.truck = Art("Truck", 6, 3.4f);
         creator.checkPointMarker = Prefab("Checkpoint", 1, 6);
+        creator.checkPointMarker.AddComponent<CheckPointScript>();
         creator.endPointMarker = Prefab("End Point", 1, 6);
         creator.pot1 = Prefab("Pot 1", 1, 1);
         creator.pot1.AddComponent<ObstacleScript>();
