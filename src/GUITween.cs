@@ -118,6 +118,8 @@ public class GUITween : MonoBehaviour
     {
         if (!args.Contains(key)) return current;
         float amount = Convert.ToSingle(args[key]);
+        // RotateTo turns the shorter way round, as the engine's tweens do (0 to 332.8 is 27.2 back).
+        if (kind == Kind.Rotate && !isBy) return current + ((amount - current) % 360f + 540f) % 360f - 180f;
         return isBy ? start + amount * turn : amount;
     }
 
