@@ -135,13 +135,15 @@ namespace UnityEngine
             if (body.velocity.y > 0) return;
 
             float after = own != null ? Bottom(own) : t.position.y;
+            // A top that has come into the body's lower half pushes it out upwards, as the engine does.
+            float middle = own != null ? own.WorldPoints().Average(p => p.y) : after;
             float x = t.position.x;
             float? landing = null;
             foreach (Collider2D c in colliders)
             {
                 if (c.isTrigger || c.Body() == body) continue;
                 float? top = TopAt(c, x);
-                if (top.HasValue && before >= top.Value - StepUp && after <= top.Value && (!landing.HasValue || top.Value > landing.Value))
+                if (top.HasValue && (before >= top.Value - StepUp || middle > top.Value) && after <= top.Value && (!landing.HasValue || top.Value > landing.Value))
                     landing = top;
             }
             if (!landing.HasValue) return;
