@@ -18,6 +18,8 @@ public class MenuTests
     public void J1_StartScreen_FreeGiftVideoGivesTwoHearts_LeaderboardOpens_PlayOpensWorldSelect()
     {
         Game.Start();
+        Assert.DoesNotContain("Dialog: Free Gift", Game.Screen());
+        Game.Do("call AdsManager AgreeToShareData", "wait 0.6");
         Assert.Contains("Dialog: Free Gift", Game.Screen());
         Assert.Equal(0.3f, At("Free Heart").localScale.x);
 
@@ -76,7 +78,7 @@ public class MenuTests
     public void J12_Dialog_CloseDropsTheOffer_OkOnTheNextDialogRunsNothingElse()
     {
         Game.Start();
-        Game.Do("call DialogBox CloseButton", "wait 0.6");
+        Game.Do("call AdsManager AgreeToShareData", "wait 0.6", "call DialogBox CloseButton", "wait 0.6");
         Assert.DoesNotContain("Dialog:", Game.Screen());
 
         Game.Do("call Main Camera FreeHeartButtonReleased", "wait 2.5");
@@ -97,7 +99,7 @@ public class MenuTests
         Game.Do("call Main Camera PlayButtonReleased", "call Main Camera LoadCityLevel", "press 1", "tap", "key down right", "key up right", "wait 2.8");
         Assert.Equal(1f, Sound().pitch);
         Game.Do("move Skater 44 -2.2", "wait 0.3", "key down up", "key up up", "wait 1");
-        Assert.Equal(new[] { "push", "star (pitch 2)", "star (pitch 2)", "trophy", "jump", "slide" }, Sound().played.SkipWhile(c => c != "push"));
+        Assert.Equal(new[] { "push", "star (pitch 2)", "star (pitch 2)", "trophy", "jump", "rail", "slide" }, Sound().played.SkipWhile(c => c != "push"));
     }
 
     [Fact]
@@ -268,7 +270,7 @@ public class MenuTests
     {
         Game.Start();
         PlayerPrefs.SetInt("AdsRemoved", adsRemoved);
-        Game.Do("call DialogBox CloseButton", "wait 1");
+        Game.Do("call AdsManager AgreeToShareData", "wait 0.6", "call DialogBox CloseButton", "wait 1");
         Assert.DoesNotContain("Dialog:", Game.Screen());
         Game.Do("call Main Camera PlayButtonReleased", "call Main Camera PreviousButtonReleased", "wait 0.6");
         Assert.Equal(adsRemoved == 0, Game.Screen().Contains("Dialog: Free Gift"));

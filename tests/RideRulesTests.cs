@@ -13,7 +13,7 @@ public class RideRulesTests
     static void Level(string scene)
     {
         Game.Start();
-        Game.Do("edit " + scene, "play", "wait 0.6");
+        Game.Do("call AdsManager AgreeToShareData", "edit " + scene, "play", "wait 0.6");
     }
 
     /// <summary>Rides into the end point.</summary>
