@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -23,10 +22,9 @@ public static class Game
         foreach (KeyValuePair<FieldInfo, object> field in firstValues)
         {
             if (!field.Key.IsInitOnly) field.Key.SetValue(null, field.Value);
-            else if (field.Value is IList) ((IList)field.Value).Clear();
-            else if (field.Value is IDictionary) ((IDictionary)field.Value).Clear();
+            else if (field.Value != null && field.Value.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
+                field.Value.GetType().GetMethod("Clear", Type.EmptyTypes).Invoke(field.Value, null);
         }
-        Engine.Reset();
         Program.Boot();
         Engine.Run(1f);
     }

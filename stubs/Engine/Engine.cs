@@ -39,17 +39,6 @@ namespace UnityEngine
             public float due, rate;
         }
 
-        /// <summary>Forgets every object and timer: a new run of the player.</summary>
-        public static void Reset()
-        {
-            objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); invocations.Clear();
-            coroutines.Clear(); heldAwake.Clear(); errors.Clear(); later.Clear();
-            holdAwake = 0; fixedClock = 0; frameCount = 0; realTime = 0; sceneToLoad = null;
-            Time.Reset();
-            Physics2D.Reset();
-            SceneManager.Reset();
-        }
-
         internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(o => o.inScene).ToArray(); }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -328,8 +317,6 @@ namespace UnityEngine
             deltaTime = frame * timeScale;
             time += deltaTime;
         }
-
-        internal static void Reset() { timeScale = 1f; deltaTime = 0; unscaledDeltaTime = 0; time = 0; }
     }
 }
 
@@ -368,7 +355,5 @@ namespace UnityEngine.SceneManagement
         {
             if (sceneLoaded != null) sceneLoaded(active, LoadSceneMode.Single);
         }
-
-        internal static void Reset() { active = new Scene(); sceneLoaded = null; }
     }
 }

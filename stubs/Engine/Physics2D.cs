@@ -90,8 +90,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-        public float distance;
     }
 
     public static class Physics2D
@@ -101,8 +99,6 @@ namespace UnityEngine
         const float StepUp = 0.3f;
 
         static HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
-
-        internal static void Reset() { touching.Clear(); }
 
         static List<Collider2D> Colliders()
         {
@@ -192,8 +188,6 @@ namespace UnityEngine
                     {
                         best = f;
                         hit.collider = c;
-                        hit.point = origin + (end - origin) * f;
-                        hit.distance = f * distance;
                     }
             }
             return hit;

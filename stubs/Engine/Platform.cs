@@ -74,7 +74,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { int v; return ints.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { ints[key] = value; }
         public static void DeleteKey(string key) { ints.Remove(key); }
-        public static void DeleteAll() { ints.Clear(); }
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
