@@ -118,7 +118,7 @@ namespace UnityEngine
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 if (body != null && go.activeInHierarchy) Move(body, colliders, dt);
             }
-            Triggers(Colliders());
+            Triggers(colliders);
         }
 
         static void Move(Rigidbody2D body, List<Collider2D> colliders, float dt)
