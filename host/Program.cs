@@ -92,6 +92,7 @@ public static class Program
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "edit":
+                if (!SceneManager.scenesInBuild.Contains(rest)) { Console.WriteLine("No scene named " + rest + " in the game."); return; }
                 SceneManager.LoadScene(rest);
                 Engine.Step();
                 editing = true;

@@ -16,6 +16,12 @@ public static partial class Scenes
 
     public static void Install()
     {
+        SceneManager.scenesInBuild = new List<string> { "Start", "World_Select" };
+        foreach (string world in new[] { "City", "Forest", "Desert" })
+        {
+            SceneManager.scenesInBuild.Add(world + "_Level_Select");
+            for (int n = 1; n <= 30; n++) SceneManager.scenesInBuild.Add(world + "_Level_" + n);
+        }
         SceneManager.sceneLoaded += (scene, mode) => Build(scene.name);
     }
 

@@ -344,8 +344,18 @@ namespace UnityEngine.SceneManagement
         /// <summary>Raised after a load, so the host can fill the new scene.</summary>
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        /// <summary>Loads at the end of the frame: roots not kept are destroyed first.</summary>
-        public static void LoadScene(string sceneName) { Engine.sceneToLoad = sceneName; }
+        /// <summary>The scenes in the build's list, as the build settings hold them; the host gives them.</summary>
+        public static List<string> scenesInBuild;
+
+        /// <summary>
+        /// Loads at the end of the frame: roots not kept are destroyed first. A scene not in the
+        /// build's list is not loaded: an error names it.
+        /// </summary>
+        public static void LoadScene(string sceneName)
+        {
+            if (scenesInBuild.Contains(sceneName)) Engine.sceneToLoad = sceneName;
+            else Debug.Log("Error: scene '" + sceneName + "' can't be loaded: it is not in the build's scene list.");
+        }
 
         public static Scene GetActiveScene() { return active; }
 
