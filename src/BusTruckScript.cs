@@ -25,25 +25,25 @@ public class BusTruckScript : MonoBehaviour {
 		RemoveColliders();
 
 		gameObject.tag = "Ground";
-		gameObject.AddComponent<BoxCollider2D>();
-		GetComponent<BoxCollider2D>().isTrigger = false;
-		GetComponent<BoxCollider2D>().offset = new Vector2(0.5f, 0f);
-		GetComponent<BoxCollider2D>().size = new Vector2(6f, 3.25f);
+		BoxCollider2D box = gameObject.AddComponent<BoxCollider2D>();
+		box.isTrigger = false;
+		box.offset = new Vector2(0.5f, 0f);
+		box.size = new Vector2(6f, 3.25f);
 	}
 
 	public void TruckColliders(){
 		RemoveColliders();
 
 		gameObject.tag = "Ground";
-		gameObject.AddComponent<BoxCollider2D>();
-		GetComponent<BoxCollider2D>().isTrigger = false;
-		GetComponent<BoxCollider2D>().offset = new Vector2(-0.4f, 0f);
-		GetComponent<BoxCollider2D>().size = new Vector2(6f, 3.4f);
+		BoxCollider2D box = gameObject.AddComponent<BoxCollider2D>();
+		box.isTrigger = false;
+		box.offset = new Vector2(-0.4f, 0f);
+		box.size = new Vector2(6f, 3.4f);
 	}
 
 	/// <summary>
 	/// Destroy happens at the end of the frame, so the old colliders still exist next to the new
-	/// box until then.
+	/// box until then; the settings go to the box that was just added.
 	/// </summary>
 	void RemoveColliders(){
 		if(GetComponent<BoxCollider2D>() != null){

@@ -201,6 +201,7 @@ public class LevelToolsTests
         {
             Assert.Equal("Ground", Game.Find<Transform>(name).tag);
             Assert.False(Game.Find<BoxCollider2D>(name).isTrigger);
+            Assert.Equal(new Vector2(name == "Bus" ? 0.5f : -0.4f, 0), Game.Find<BoxCollider2D>(name).offset);
         }
         GameObject car = Game.Find<Transform>("Car(Clone)").gameObject;
         Assert.NotNull(car.GetComponent<CarScript>());
