@@ -547,6 +547,13 @@ public class MainCamPlayScreen : MonoBehaviour
 
         int newNumber = levelNumber + 1;
         string levelToLoad = "" + levelName + "_Level_" + newNumber;
+        // Level 30 is a world's last: as on a skip, Next leads to the Forest's select after City,
+        // else to "Start".
+        if (newNumber == 31)
+        {
+            AllAdsManager.HideBanner();
+            levelToLoad = levelName == "City" ? "Forest_Level_Select" : "Start";
+        }
         SimpleSceneFader.ChangeSceneWithFade(levelToLoad);
 
     }
@@ -761,7 +768,7 @@ public class MainCamPlayScreen : MonoBehaviour
 
         int newNumber = levelNumber + 1;
         // Levels run from 1 to 30. Level 30 leads to the next world's select scene, or to "Start"
-        // after Forest.
+        // after Forest and Desert.
         if (newNumber <= 30)
         {
             //load next level directly
@@ -789,6 +796,8 @@ public class MainCamPlayScreen : MonoBehaviour
 
             else if (levelName == "Desert")
             {
+                AllAdsManager.HideBanner();
+                SimpleSceneFader.ChangeSceneWithFade("Start");
             }
         }
 

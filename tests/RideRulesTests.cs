@@ -89,6 +89,7 @@ public class RideRulesTests
     [InlineData("City_Level_24", 140, "City_Level_25")]
     [InlineData("City_Level_25", 150, "City_Level_26")]
     [InlineData("City_Level_30", 200, "Forest_Level_Select")]
+    [InlineData("Desert_Level_30", 200, "Start")]
     public void LevelFailed_SkipCosts25Plus5PerLevel_Then150To200(string scene, int price, string next)
     {
         Level(scene);

@@ -122,17 +122,14 @@ public class RideTests
     }
 
     [Fact]
-    public void LevelComplete_NextOnTheLastLevelLoadsNoLevel31_TheWinPanelStays_HomeLoadsStart()
+    public void LevelComplete_NextOnTheLastCityLevelOpensTheForestSelect()
     {
         Game.Start();
         for (int level = 2; level <= 30; level++) PlayerPrefs.SetInt("City" + level + "Unlocked", 1);
         PlayerPrefs.SetInt("CityCurrentLevel", 30);
         Game.Do("call Main Camera PlayButtonReleased", "call Main Camera LoadCityLevel", "press 30", "wait 0.6");
         Game.Do("move Skater 81 -1", "tap", "wait 1.5", "call Main Camera EndNextReleased");
-        Assert.Equal("City_Level_30", SceneManager.GetActiveScene().name);
-        Assert.True(Shown("Complete Panel"));
-        Game.Do("call Main Camera EndHomeReleased");
-        Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.Equal("Forest_Level_Select", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
