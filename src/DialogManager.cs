@@ -95,10 +95,10 @@ public class DialogManager : MonoBehaviour
         if (OnDialogButtonPressed != null)
         {
             OnDialogButtonPressed();
-
-            OnDialogButtonPressed = null;
-            OnDialogCanceled = null;
         }
+
+        OnDialogButtonPressed = null;
+        OnDialogCanceled = null;
 
         // Handlers were already cleared above, so the close path here does not run the cancel
         // callback.

@@ -73,6 +73,14 @@ public class MainCamWorldSelect : MonoBehaviour
 			curText.text = str;
 		}
 
+		// The desert card's lock and stats follow its unlock the same way; it starts locked.
+		if (PlayerPrefs.GetInt ("IsDesertUnlocked", 0) == 1) {
+			allLevelDemos [2].transform.GetChild (2).gameObject.SetActive (false);
+			Text desertText = allLevelDemos [2].transform.GetChild (1).GetChild (0).gameObject.GetComponent<Text> ();
+			desertText.fontSize = 65;
+			desertText.text = "LEVELS       : " + PlayerPrefs.GetInt ("DesertCurrentLevel", 1) + " / 30\nTROPHIES     : " + PlayerPrefs.GetInt ("DesertWonTrophies", 0) + " / 150";
+		}
+
 		DeleteDoubleThings.DeleteNow ();
 
 	}
@@ -124,7 +132,11 @@ public class MainCamWorldSelect : MonoBehaviour
 		nextBtn.transform.localScale = new Vector3 (0.4f,0.4f,0.4f);
 
 		// Clicks stay disabled until the tween finishes, so the scale and position targets below,
-		// which read the current localPosition, are not computed mid-animation.
+		// which read the current localPosition, are not computed mid-animation. Card taps come
+		// here too, so the lock is checked here.
+		if (!nextBtn.GetComponent<Button> ().interactable) {
+			return;
+		}
 		DisableClicks ();
 		Invoke ("EnableClicks", timeToAnimate);
 
@@ -174,6 +186,9 @@ public class MainCamWorldSelect : MonoBehaviour
 	{
 		prevBtnObjImageComponent.gameObject.transform.localScale = new Vector3 (0.4f,0.4f,0.4f);
 
+		if (!nextBtn.GetComponent<Button> ().interactable) {
+			return;
+		}
 		DisableClicks ();
 		Invoke ("EnableClicks", timeToAnimate);
 

@@ -83,9 +83,13 @@ public class MenuTests
 
         Game.Do("call Main Camera FreeHeartButtonReleased", "wait 2.5");
         Assert.Contains("Dialog: Success.! - You have received 2 Hearts for watching a video.", Game.Screen());
+        int canceled = 0;
+        DialogManager.OnDialogCanceled += () => canceled++;
         Game.Do("call DialogBox OKClicked", "call DialogBox OKReleased", "wait 0.6");
         Assert.DoesNotContain("Dialog:", Game.Screen());
         Assert.Equal(1, AdColony.Ads.ShownCount);
+        Game.Do("call DialogBox CloseButton");
+        Assert.Equal(0, canceled);
     }
 
     [Fact]
@@ -215,6 +219,15 @@ public class MenuTests
         }
         Game.Do("call Main Camera PreviousButtonReleased");
         Assert.Equal("Start", Scene());
+    }
+
+    [Fact]
+    public void Carousel_ACardTappedAgainMidSlide_WaitsForTheSlideToEnd()
+    {
+        Game.Start();
+        Game.Do("call Main Camera PlayButtonReleased", "call Main Camera LoadDesertLevel", "wait 0.1", "call Main Camera LoadDesertLevel", "wait 0.6");
+        Assert.Equal(400, At("Desert").localPosition.x, 0.01f);
+        Assert.Equal(-20, At("Black Dot").localPosition.x, 0.01f);
     }
 
     [Theory]
