@@ -28,6 +28,7 @@ public static class Program
         "press <object>              press the object (its EventTrigger: down, then up)\n" +
         "key down|up right|up        press or release an arrow key\n" +
         "tap                         tap the screen\n" +
+        "close ad                    close the video ad that plays\n" +
         "wait <seconds>              let time pass\n" +
         "rider                       where the rider is and how fast it goes\n" +
         "edit <scene>                open a scene in the editor: nothing plays until 'play'\n" +
@@ -87,6 +88,7 @@ public static class Program
                 if (words[1] == "down") Input.PressKey(key); else Input.ReleaseKey(key);
                 break;
             case "tap": Input.Tap(); break;
+            case "close": AdColony.Ads.CloseAd(); break;
             case "wait":
                 if (editing) { Console.WriteLine("The editor is open: nothing plays until 'play'."); return; }
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -252,6 +254,7 @@ public static class Program
         if (GoogleMobileAds.Api.InterstitialAd.ShownCount > 0) lines.Add("Interstitials shown: " + GoogleMobileAds.Api.InterstitialAd.ShownCount);
         if (AllAdsManager.banner != null)
             lines.Add("Banner: " + (AllAdsManager.banner.IsVisible ? "shown, " + AllAdsManager.banner.GetHeightInPixels() + " px" : "hidden"));
+        if (AudioListener.pause) lines.Add("Sound: paused");
         if (GUI.labels.Count > 0) lines.Add("Labels: " + string.Join(" | ", GUI.labels));
         GameObject sound = GameObject.FindGameObjectWithTag("SoundManager");
         if (sound != null)

@@ -69,10 +69,12 @@ public class AllAdsManager : MonoBehaviour {
 		}
 		DontDestroyOnLoad(this.gameObject);
 
-		// Resets the interstitial state in case a duplicate manager's Awake runs after the old one
-		// has loaded an ad.
-		isInterstitialAvailable = false;
-		canAddRewards = true;
+		// Only the first manager starts the shared state afresh; a duplicate's Awake leaves the
+		// kept manager's loaded interstitial and reward block as they are.
+		if(footsteps.Length == 1){
+			isInterstitialAvailable = false;
+			canAddRewards = true;
+		}
 	}
 
 	void Start(){
@@ -271,6 +273,15 @@ public class AllAdsManager : MonoBehaviour {
 				OnRewardedVideoFinished();
 			};
 
+			// A closed video, watched to its end or not, gives the game its sound back, and the used
+			// ad is replaced unless the reward has already done so.
+			AdColony.Ads.OnClosed += (AdColony.InterstitialAd ad) => {
+				AudioListener.pause = false;
+				if(videoAd == ad){
+					ReloadVideo();
+				}
+			};
+
 			AdColony.Ads.RequestInterstitialAd(ADCOLONY_ZONE_ID, adOptions);
 		}
 	}
@@ -280,7 +291,7 @@ public class AllAdsManager : MonoBehaviour {
 		if(videoAd != null){
 			MonoBehaviour.print("going to show video.");
 			AdColony.Ads.ShowAd(videoAd);
-			// Game audio is paused during the video and resumed in OnRewardedVideoFinished.
+			// Game audio is paused during the video and resumed when it closes.
 			AudioListener.pause = true;
 		}
 	}

@@ -158,6 +158,18 @@ public class ShopAdsTests
     }
 
     [Fact]
+    public void VideoClosedBeforeItsEnd_PaysNothing_GivesTheSoundBack_AndLoadsAnother()
+    {
+        Game.Start();
+        Game.Do("call AdsManager AgreeToShareData", "call DialogBox CloseButton");
+        AdColony.InterstitialAd shown = AllAdsManager.videoAd;
+        Game.Do("call Main Camera FreeHeartButtonReleased", "wait 1", "close ad", "wait 2");
+        Assert.Equal(10, Hearts());
+        Assert.False(AudioListener.pause);
+        Assert.NotSame(shown, AllAdsManager.videoAd);
+    }
+
+    [Fact]
     public void VideoWithinFiveSecondsOfAReward_PaysNothing_ThenPaysAgain()
     {
         Game.Start();

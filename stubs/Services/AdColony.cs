@@ -1,6 +1,6 @@
 // Stand-in for the AdColony SDK: rewarded videos of the configured zones that load at once and,
-// once shown, play for two seconds to their end and grant their zone's reward. No network and no
-// real ads.
+// once shown, play for two seconds to their end, grant their zone's reward and close, unless their
+// user closes them before. No network and no real ads.
 using System;
 using UnityEngine;
 
@@ -39,6 +39,9 @@ namespace AdColony
         public static event Action<InterstitialAd> OnRequestInterstitial;
         /// <summary>zone, success, reward name, reward amount.</summary>
         public static event Action<string, bool, string, int> OnRewardGranted;
+        public static event Action<InterstitialAd> OnClosed;
+
+        static InterstitialAd playing;
 
         public static void Configure(string appId, AppOptions options, string[] zoneIds)
         {
@@ -56,7 +59,21 @@ namespace AdColony
         public static void ShowAd(InterstitialAd ad)
         {
             ShownCount++;
-            Engine.After(2f, () => { if (OnRewardGranted != null) OnRewardGranted(ad.ZoneId, true, "Hearts", 2); });
+            playing = ad;
+            Engine.After(2f, () =>
+            {
+                if (playing != ad) return;
+                if (OnRewardGranted != null) OnRewardGranted(ad.ZoneId, true, "Hearts", 2);
+                CloseAd();
+            });
+        }
+
+        /// <summary>The user closes the video that plays; before its end it grants nothing.</summary>
+        public static void CloseAd()
+        {
+            InterstitialAd ad = playing;
+            playing = null;
+            if (ad != null && OnClosed != null) OnClosed(ad);
         }
     }
 }
