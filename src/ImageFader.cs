@@ -37,7 +37,9 @@ public class ImageFader : MonoBehaviour
 
             if (tempAlpha >= 1f)
             {
-                // Fading in removes only the fader, while fading out destroys the whole object.
+                // Fading in removes only the fader, at full opacity, while fading out destroys the
+                // whole object.
+                sr.color = new Color(1, 1, 1, 1);
                 Destroy(GetComponent<ImageFader>());
             }
         }

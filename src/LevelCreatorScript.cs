@@ -1395,8 +1395,9 @@ public class LevelCreatorScript : MonoBehaviour
         GameObject go = refferenceGameObject as GameObject;
         GameObject getParent = GameObject.Find("All Floors");
         int count = getParent.transform.childCount;
-        int getIndex=0;
-        // The loop runs to the end without breaking, so the last matching index is used.
+        int getIndex=count;
+        // The loop runs to the end without breaking, so the last matching index is used; a
+        // reference that is not a floor piece moves nothing.
         for(int a=0;a<count;a++)
         {
             if(getParent.transform.GetChild(a).gameObject == go)

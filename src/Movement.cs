@@ -194,6 +194,8 @@ public class Movement : MonoBehaviour {
     {
         SoundManager.PlayDieSound();
         isDead = true;
+        // The run stops too, so the speed rules in Update don't push the dead rider on.
+        isStarted = false;
         m_rigidbody.velocity = new Vector2(0.0f, 0.0f);
         m_animator.SetTrigger("Dead");
         m_AbleToMove = false;
