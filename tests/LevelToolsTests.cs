@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level-design tools (J21-J25), pressed in the editor on the laid-out "City_Level_1" as a
+/// The level-design tools, pressed in the editor on the laid-out "City_Level_1" as a
 /// designer presses their buttons; then the rules those buttons rest on.
 /// </summary>
 public class LevelToolsTests

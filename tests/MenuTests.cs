@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The menu jobs, each played from the start screen with the handlers its buttons call.</summary>
+/// <summary>The menus, each played from the start screen with the handlers its buttons call.</summary>
 public class MenuTests
 {
     static string Scene() { return SceneManager.GetActiveScene().name; }
@@ -15,7 +15,7 @@ public class MenuTests
     static AudioSource Sound() { return GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>(); }
 
     [Fact]
-    public void J1_StartScreen_FreeGiftVideoGivesTwoHearts_LeaderboardOpens_PlayOpensWorldSelect()
+    public void StartScreen_FreeGiftVideoGivesTwoHearts_LeaderboardOpens_PlayOpensWorldSelect()
     {
         Game.Start();
         Assert.DoesNotContain("Dialog: Free Gift", Game.Screen());
@@ -34,7 +34,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_WorldSelect_NextSlidesAndLocksTheButtons_ALockedForestStays_CityOpensItsLevels()
+    public void WorldSelect_NextSlidesAndLocksTheButtons_ALockedForestStays_CityOpensItsLevels()
     {
         Game.Start();
         PlayerPrefs.SetInt("CityCurrentLevel", 5);
@@ -55,7 +55,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_LevelSelect_ALockedTileStays_PagesSlide_AForestTileOpensItsForestLevel()
+    public void LevelSelect_ALockedTileStays_PagesSlide_AForestTileOpensItsForestLevel()
     {
         Game.Start();
         PlayerPrefs.SetInt("IsForestUnlocked", 1);
@@ -75,7 +75,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_Dialog_CloseDropsTheOffer_OkOnTheNextDialogRunsNothingElse()
+    public void Dialog_CloseDropsTheOffer_OkOnTheNextDialogRunsNothingElse()
     {
         Game.Start();
         Game.Do("call AdsManager AgreeToShareData", "wait 0.6", "call DialogBox CloseButton", "wait 0.6");
@@ -93,7 +93,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J13_Sound_EachEventPlaysItsClip_AndSoundOffSilencesIt()
+    public void Sound_EachEventPlaysItsClip_AndSoundOffSilencesIt()
     {
         Game.Start();
         Game.Do("call Main Camera SoundButtonReleased", "call Main Camera LeaderboardButtonClicked",
@@ -107,7 +107,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J15_Share_SendsTheTextThroughTheAndroidChooser()
+    public void Share_SendsTheTextThroughTheAndroidChooser()
     {
         Game.Start();
         PlayerPrefs.SetInt("TotalStars", 7);
@@ -123,7 +123,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J16_OneOfEachManager_TheFirstOne_RemainsAfterEveryScreenChange()
+    public void OneOfEachManager_TheFirstOne_RemainsAfterEveryScreenChange()
     {
         Game.Start();
         string[] tags = { "AdsManager", "Shop", "DialogBox", "SoundManager" };
@@ -140,7 +140,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J17_ScreenChange_DarkensLoadsTheSceneAndBrightens()
+    public void ScreenChange_DarkensLoadsTheSceneAndBrightens()
     {
         Game.Start();
         Camera.main.GetComponent<MainCamStartScene>().PlayButtonReleased();
@@ -155,7 +155,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J18_FpsDisplay_ShowsFrameTimeAndRate()
+    public void FpsDisplay_ShowsFrameTimeAndRate()
     {
         Game.Start();
         Engine.frameTime = 1f / 30f;
@@ -164,7 +164,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J20_UiEffects_CharacterSlidesIn_TitlePopsAndIsDismissed_SplashGoes()
+    public void UiEffects_CharacterSlidesIn_TitlePopsAndIsDismissed_SplashGoes()
     {
         Game.Start();
         Game.Do("call Main Camera ReplayScene", "wait 0.05");
@@ -182,7 +182,7 @@ public class MenuTests
         Assert.True(splash == null);
     }
 
-    // The rules the menu jobs rest on.
+    // The rules the menus rest on.
 
     [Theory]
     [InlineData(1920, 1080, 0.45f)]

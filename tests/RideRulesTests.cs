@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The rules the ride jobs rest on: speeds, lives, prices, unlocks and rewards.</summary>
+/// <summary>The rules a ride rests on: speeds, lives, prices, unlocks and rewards.</summary>
 public class RideRulesTests
 {
     static Transform Rider { get { return RideTests.Rider; } }

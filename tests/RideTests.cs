@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The play screen's jobs: ride, collect, slam, win, fail, pause and the endless segments.</summary>
+/// <summary>The play screen: ride, collect, slam, win, fail, pause and the endless segments.</summary>
 public class RideTests
 {
     /// <summary>From the start screen to level 1 of the city, as a player taps there.</summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Stores;
 using Xunit;
 
-/// <summary>The heart shop (J10), ads and consent (J11), sign-in and leaderboards (J14).</summary>
+/// <summary>The heart shop, ads and consent, sign-in and leaderboards.</summary>
 public class ShopAdsTests
 {
     /// <summary>From the start screen through the world and level selects to the level's play screen.</summary>
