@@ -41,7 +41,7 @@ public class MainCamWorldSelect : MonoBehaviour
 
 		// Wider screens get a smaller centered card; for example 1920x1080 gives about 1.78, above
 		// 1.65, so the scale is 0.45 instead of 0.5.
-		if (((float)width / (float)height) > 1.65f) {
+		if (width / height > 1.65f) {
 			centerScale = 0.45f;
 		} else {
 			centerScale = 0.5f;

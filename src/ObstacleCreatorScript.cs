@@ -212,7 +212,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreatePotOne ()
 	{
 		if (pot1 != null) {
-			GameObject temp = (GameObject)Instantiate (pot1, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (pot1, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("pot1 prefab is not assigned");
@@ -222,7 +222,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreatePotTwo ()
 	{
 		if (pot2 != null) {
-			GameObject temp = (GameObject)Instantiate (pot2, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (pot2, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("pot2 prefab is not assigned");
@@ -232,7 +232,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreatePotThree ()
 	{
 		if (pot3 != null) {
-			GameObject temp = (GameObject)Instantiate (pot3, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (pot3, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("pot3 prefab is not assigned");
@@ -242,7 +242,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateCheckPoint ()
 	{
 		if (checkPointMarker != null) {
-			GameObject temp = (GameObject)Instantiate (checkPointMarker, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (checkPointMarker, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("checkPointMarker prefab is not assigned");
@@ -252,7 +252,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateEndMarker ()
 	{
 		if (endPointMarker != null) {
-			GameObject temp = (GameObject)Instantiate (endPointMarker, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (endPointMarker, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("endPointMarker prefab is not assigned");
@@ -262,7 +262,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateDrum ()
 	{
 		if (drum != null) {
-			GameObject temp = (GameObject)Instantiate (drum, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (drum, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("drum prefab is not assigned");
@@ -320,7 +320,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateTree ()
 	{
 		if (tree != null) {
-			GameObject temp = (GameObject)Instantiate (tree, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (tree, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("tree prefab is not assigned");
@@ -330,7 +330,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateTrafficObstacle ()
 	{
 		if (trafficObstacle != null) {
-			GameObject temp = (GameObject)Instantiate (trafficObstacle, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (trafficObstacle, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("trafficObstacle prefab is not assigned");
@@ -340,7 +340,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateElectricPole ()
 	{
 		if (electricPole != null) {
-			GameObject temp = (GameObject)Instantiate (electricPole, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (electricPole, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("electricPole prefab is not assigned");
@@ -350,7 +350,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateStar ()
 	{
 		if (star != null) {
-			GameObject temp = (GameObject)Instantiate (star, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (star, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("star prefab is not assigned");
@@ -360,7 +360,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateTrophy ()
 	{
 		if (trophy != null) {
-			GameObject temp = (GameObject)Instantiate (trophy, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (trophy, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("trophy prefab is not assigned");
@@ -370,7 +370,7 @@ public class ObstacleCreatorScript : MonoBehaviour {
 	public void CreateCar ()
 	{
 		if (car != null) {
-			GameObject temp = (GameObject)Instantiate (car, positionToCreate, Quaternion.identity);
+			GameObject temp = Instantiate (car, positionToCreate, Quaternion.identity);
 			DoCommonThings (temp);
 		} else {
 			Debug.Log ("car prefab is not assigned");

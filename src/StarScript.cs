@@ -26,7 +26,7 @@ public class StarScript : MonoBehaviour {
 
     void AddStarParticles()
     {
-        GameObject t = (GameObject)Instantiate(starCollectedparticle, transform.position, Quaternion.identity);
+        GameObject t = Instantiate(starCollectedparticle, transform.position, Quaternion.identity);
         t.SetActive(false);
         t.transform.SetParent(transform);
     }

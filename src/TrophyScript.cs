@@ -76,7 +76,7 @@ public class TrophyScript : MonoBehaviour
 	private void AddParticles ()
 	{
 		//background particle
-		GameObject go = Instantiate (backgroundPartcile, transform.position, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate (backgroundPartcile, transform.position, Quaternion.identity);
 		// Parented before the local offset so that 0.3 is measured from the trophy.
 		go.transform.SetParent (transform);
 
@@ -84,7 +84,7 @@ public class TrophyScript : MonoBehaviour
 		go.transform.localPosition = new Vector3 (go.transform.localPosition.x, go.transform.localPosition.y + 0.3f, go.transform.localPosition.z);
 
 		//trophy collected particle
-		GameObject go1 = Instantiate (trophyCollectedPartcile, transform.position, Quaternion.identity) as GameObject;
+		GameObject go1 = Instantiate (trophyCollectedPartcile, transform.position, Quaternion.identity);
 
 		//disable trophy collected partice
 		go1.SetActive (false);
