@@ -289,7 +289,7 @@ public class AllAdsManager : MonoBehaviour {
 	public static void ShowVideo(){
 		print("show video.");
 		if(videoAd != null){
-			MonoBehaviour.print("going to show video.");
+			print("going to show video.");
 			AdColony.Ads.ShowAd(videoAd);
 			// Game audio is paused during the video and resumed when it closes.
 			AudioListener.pause = true;

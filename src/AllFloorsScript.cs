@@ -30,7 +30,7 @@ public class AllFloorsScript : MonoBehaviour {
 
 				Vector3 translation = childClone.transform.localPosition;
 				translation.y -= childClone.GetComponent<SpriteRenderer>().sprite.bounds.size.y;
-				childClone.transform.localPosition = new Vector3(translation.x, translation.y, translation.z);
+				childClone.transform.localPosition = translation;
 
 				float newLocalScaleX = childClone.transform.localScale.x;
 				float newLocalScaleY = -1f * childClone.transform.localScale.y;

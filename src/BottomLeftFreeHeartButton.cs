@@ -22,9 +22,7 @@ public class BottomLeftFreeHeartButton : MonoBehaviour {
 		// The click is logged even when no video is ready and nothing is shown.
 		AllAdsManager.ShowVideo();
 
-		string platform = null;
-
-		platform = "Android";
+		string platform = "Android";
 
 		Analytics.CustomEvent("bottomLeftClicked" + platform);
 	}

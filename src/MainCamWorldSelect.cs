@@ -49,10 +49,8 @@ public class MainCamWorldSelect : MonoBehaviour
 
 		allLevelDemos [0].transform.localScale = new Vector3 (centerScale, centerScale, centerScale);
 
-		string str = null;
-
 		// Texts assume 30 levels and 150 trophies per world, five trophies per level.
-		str = "LEVELS       : " + PlayerPrefs.GetInt ("CityCurrentLevel", 1) + " / 30\nTROPHIES     : " + PlayerPrefs.GetInt ("CityWonTrophies", 0) + " / 150";
+		string str = "LEVELS       : " + PlayerPrefs.GetInt ("CityCurrentLevel", 1) + " / 30\nTROPHIES     : " + PlayerPrefs.GetInt ("CityWonTrophies", 0) + " / 150";
 
 		// The stats Text sits at child 1, then child 0, of each card.
 		allLevelDemos [0].transform.GetChild (1).GetChild (0).gameObject.GetComponent<Text> ().text = str;

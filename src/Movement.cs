@@ -120,7 +120,7 @@ public class Movement : MonoBehaviour {
                         m_RailSpeed = m_rigidbody.velocity.x+1;
                     }
                     // A rail flipped horizontally (negative x scale) allows the boosted jump.
-                    canLongJump = hit.collider.gameObject.transform.localScale.x < 0.0f ? true : false;
+                    canLongJump = hit.collider.gameObject.transform.localScale.x < 0.0f;
                     break;
                 default:
                     m_AbleToMove = false;
@@ -134,7 +134,7 @@ public class Movement : MonoBehaviour {
             // slope-end sprite allows the boosted jump.
             SpriteRenderer tempSpriteRenderer = hit.collider.gameObject.GetComponent<SpriteRenderer>();
             if (tempSpriteRenderer != null)
-                canLongJump = tempSpriteRenderer.sprite == slopeEndImage ? true : false;
+                canLongJump = tempSpriteRenderer.sprite == slopeEndImage;
 
         }
         else

@@ -46,8 +46,7 @@ public class ObstacleGenerator : MonoBehaviour {
 		float x = lastSegment.transform.position.x + lastSegment.GetComponent<SegmentScript> ().segmentLength / 2 + easySegments [rand].GetComponent<SegmentScript> ().segmentLength / 2;
 		float y = -3f;
 		float z = 0f;
-		GameObject toCreateNext = Instantiate (easySegments [rand], new Vector3 (x, y, z), Quaternion.identity) as GameObject;
-		lastSegment = toCreateNext;
+		lastSegment = Instantiate (easySegments [rand], new Vector3 (x, y, z), Quaternion.identity);
 	}
 
 	void CreateMediumSegment ()
@@ -56,8 +55,7 @@ public class ObstacleGenerator : MonoBehaviour {
 		float x = lastSegment.transform.position.x + lastSegment.GetComponent<SegmentScript> ().segmentLength / 2 + mediumSegments [rand].GetComponent<SegmentScript> ().segmentLength / 2;
 		float y = -3f;
 		float z = 0f;
-		GameObject toCreateNext = Instantiate (mediumSegments [rand], new Vector3 (x, y, z), Quaternion.identity) as GameObject;
-		lastSegment = toCreateNext;
+		lastSegment = Instantiate (mediumSegments [rand], new Vector3 (x, y, z), Quaternion.identity);
 	}
 
 	void CreateHardSegment ()
@@ -66,8 +64,7 @@ public class ObstacleGenerator : MonoBehaviour {
 		float x = lastSegment.transform.position.x + lastSegment.GetComponent<SegmentScript> ().segmentLength / 2 + hardSegments [rand].GetComponent<SegmentScript> ().segmentLength / 2;
 		float y = -3f;
 		float z = 0f;
-		GameObject toCreateNext = Instantiate (hardSegments [rand], new Vector3 (x, y, z), Quaternion.identity) as GameObject;
-		lastSegment = toCreateNext;
+		lastSegment = Instantiate (hardSegments [rand], new Vector3 (x, y, z), Quaternion.identity);
 	}
 	
 }

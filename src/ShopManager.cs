@@ -438,9 +438,7 @@ public class ShopManager : MonoBehaviour {
             rt.sizeDelta = new Vector2(xSizeOfPanel, ySizeOfPanel);
             rt.anchoredPosition = new Vector2(xOfPanel, yOfPanel);
 
-            GameObject priceAndCents = null;
-
-            priceAndCents = USD_Panels[index].transform.GetChild(USD_Panels[index].transform.childCount - 2).gameObject;
+            GameObject priceAndCents = USD_Panels[index].transform.GetChild(USD_Panels[index].transform.childCount - 2).gameObject;
 
             float fontSizeOfPrice = ySizeOfPanel / (14f/3f);
             priceAndCents.GetComponent<Text>().fontSize = (int)fontSizeOfPrice;

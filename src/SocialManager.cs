@@ -43,10 +43,7 @@ public class SocialManager : MonoBehaviour {
 
     public void UnloackAchievement(int achievemnetIndexFromThisArray)
     {
-        string achievementID = string.Empty;
-
-            achievementID = androidAchievements[achievemnetIndexFromThisArray];
-            
+        string achievementID = androidAchievements[achievemnetIndexFromThisArray];
 
         Social.ReportProgress(achievementID, 100.0, (bool success) => {
             Debug.Log(success ? "achievement unlocked." : "achievement not unlocked.");
