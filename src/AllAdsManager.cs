@@ -50,19 +50,19 @@ public class AllAdsManager : MonoBehaviour {
 
 		// When a scene brings its own manager, the one with the higher framesPassed has been alive
 		// longer and is kept, and the newer one is destroyed.
-		GameObject[] footsteps = GameObject.FindGameObjectsWithTag("AdsManager");
-		if(footsteps.Length > 1){
-			for(int i=0; i< footsteps.Length; i++){
-				if(footsteps[0].GetComponent<AllAdsManager>().framesPassed > footsteps[1].GetComponent<AllAdsManager>().framesPassed){
+		GameObject[] adsManagers = GameObject.FindGameObjectsWithTag("AdsManager");
+		if(adsManagers.Length > 1){
+			for(int i=0; i< adsManagers.Length; i++){
+				if(adsManagers[0].GetComponent<AllAdsManager>().framesPassed > adsManagers[1].GetComponent<AllAdsManager>().framesPassed){
 
-					if(footsteps[1] != null){
-						Destroy(footsteps[1]);
+					if(adsManagers[1] != null){
+						Destroy(adsManagers[1]);
 					}
 				}
 				else{
 
-					if(footsteps[0] != null){
-						Destroy(footsteps[0]);
+					if(adsManagers[0] != null){
+						Destroy(adsManagers[0]);
 					}
 				}
 			}
@@ -71,7 +71,7 @@ public class AllAdsManager : MonoBehaviour {
 
 		// Only the first manager starts the shared state afresh; a duplicate's Awake leaves the
 		// kept manager's loaded interstitial and reward block as they are.
-		if(footsteps.Length == 1){
+		if(adsManagers.Length == 1){
 			isInterstitialAvailable = false;
 			canAddRewards = true;
 		}

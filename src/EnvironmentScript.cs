@@ -13,17 +13,17 @@ public class EnvironmentScript : MonoBehaviour {
 	public void CreateRailings()
     {
         // An existing "Railing Triggers" parent is reused; a new one is made only when none exists.
-        GameObject subManager = null;
+        GameObject railingTriggers = null;
 
         if (GameObject.Find("Railing Triggers") == null)
         {
-            subManager = new GameObject();
-            subManager.name = "Railing Triggers";
-            subManager.transform.position = Vector3.zero;
+            railingTriggers = new GameObject();
+            railingTriggers.name = "Railing Triggers";
+            railingTriggers.transform.position = Vector3.zero;
         }
         else
         {
-            subManager = GameObject.Find("Railing Triggers");
+            railingTriggers = GameObject.Find("Railing Triggers");
         }
 
         for (int i = 0; i < transform.childCount; i++)
@@ -51,7 +51,7 @@ public class EnvironmentScript : MonoBehaviour {
                 // Each trigger is placed 4.5 units left of the rail times its width scale, so for
                 // a scale of -2 it sits 9 units to the left.
                 obstacle.transform.position = (child.transform.position - new Vector3(4.5f, 0, 0)*Mathf.Abs(child.transform.localScale.x));
-                obstacle.transform.SetParent(subManager.transform);
+                obstacle.transform.SetParent(railingTriggers.transform);
             }
         }
 
@@ -96,7 +96,7 @@ public class EnvironmentScript : MonoBehaviour {
                     // Placed 1.7 to the left of and 0.8 above the start of the inclined rail,
                     // scaled by the size of its width scale.
                     obstacle.transform.position = (child.transform.position - new Vector3(1.7f, -0.8f, 0) * Mathf.Abs(child.transform.localScale.x));
-                    obstacle.transform.SetParent(subManager.transform);
+                    obstacle.transform.SetParent(railingTriggers.transform);
                 }
                 else
                 {
@@ -113,7 +113,7 @@ public class EnvironmentScript : MonoBehaviour {
                         obstacle.GetComponent<BoxCollider2D>().size = new Vector2(0.75f, 1);
 
                         obstacle.transform.position = (child.transform.position - new Vector3(1.7f, -0.8f, 0) * Mathf.Abs(child.transform.localScale.x));
-                        obstacle.transform.SetParent(subManager.transform);
+                        obstacle.transform.SetParent(railingTriggers.transform);
                     }
                 }
             }

@@ -18,25 +18,25 @@ public class GetNameNumberCamRatio : MonoBehaviour {
 
     private void GetNameAndNumberNow()
     {
-        string nam = SceneManager.GetActiveScene().name;
+        string sceneName = SceneManager.GetActiveScene().name;
         string levelStr = null;
 
-        if (nam.StartsWith("City"))
+        if (sceneName.StartsWith("City"))
         {
             levellName = "City";
             // Removes a fixed-length prefix: 11 characters for City names and 13 for Forest and
             // Desert, leaving only the number.
-            levelStr = nam.Remove(0, 11);
+            levelStr = sceneName.Remove(0, 11);
         }
-        else if (nam.StartsWith("Forest"))
+        else if (sceneName.StartsWith("Forest"))
         {
             levellName = "Forest";
-            levelStr = nam.Remove(0, 13);
+            levelStr = sceneName.Remove(0, 13);
         }
-        else if (nam.StartsWith("Desert"))
+        else if (sceneName.StartsWith("Desert"))
         {
             levellName = "Desert";
-            levelStr = nam.Remove(0, 13);
+            levelStr = sceneName.Remove(0, 13);
         }
 
         // Other name prefixes leave levelStr null and the parse throws.

@@ -143,10 +143,10 @@ public class MainCamPlayScreen : MonoBehaviour
         slideText = panel.transform.GetChild(8).GetChild(3).gameObject;
 
         List<GameObject> checkPointsList = new List<GameObject>();
-        GameObject environmentList = GameObject.Find("Environment");
-        for(int i = 0 ; i < environmentList.transform.childCount ; i++)
+        GameObject environment = GameObject.Find("Environment");
+        for(int i = 0 ; i < environment.transform.childCount ; i++)
         {
-            GameObject eItem = environmentList.transform.GetChild(i).gameObject;
+            GameObject eItem = environment.transform.GetChild(i).gameObject;
 
             if (eItem.name.Contains("Checkpoint"))
             {
@@ -230,10 +230,10 @@ public class MainCamPlayScreen : MonoBehaviour
                 for (int i = 0; i < 3; i++)
                 {
 
-                    GameObject pausePanel = playGUI.transform.GetChild(i).gameObject;
-                    Vector3 position = pausePanel.GetComponent<RectTransform>().anchoredPosition3D;
+                    GameObject topPanel = playGUI.transform.GetChild(i).gameObject;
+                    Vector3 position = topPanel.GetComponent<RectTransform>().anchoredPosition3D;
                     Vector3 newPosition = new Vector3(position.x, position.y - bannerHeightMinus, position.z);
-                    pausePanel.GetComponent<RectTransform>().anchoredPosition3D = newPosition;
+                    topPanel.GetComponent<RectTransform>().anchoredPosition3D = newPosition;
 
                 }
 
@@ -532,18 +532,18 @@ public class MainCamPlayScreen : MonoBehaviour
 
     public void EndNextClicked()
     {
-        GameObject share_img = completePanel.transform.GetChild(8).gameObject;
-        Vector3 scale = share_img.transform.localScale;
-        share_img.transform.localScale = scale / 2f;
+        GameObject next_img = completePanel.transform.GetChild(8).gameObject;
+        Vector3 scale = next_img.transform.localScale;
+        next_img.transform.localScale = scale / 2f;
 
         SoundManager.PlayButtonClickSound();
     }
 
     public void EndNextReleased()
     {
-        GameObject share_img = completePanel.transform.GetChild(8).gameObject;
-        Vector3 scale = share_img.transform.localScale;
-        share_img.transform.localScale = scale * 2f;
+        GameObject next_img = completePanel.transform.GetChild(8).gameObject;
+        Vector3 scale = next_img.transform.localScale;
+        next_img.transform.localScale = scale * 2f;
 
         int newNumber = levelNumber + 1;
         string levelToLoad = "" + levelName + "_Level_" + newNumber;
@@ -560,18 +560,18 @@ public class MainCamPlayScreen : MonoBehaviour
 
     public void EndMoreGamesClicked()
     {
-        GameObject share_img = completePanel.transform.GetChild(9).gameObject;
-        Vector3 scale = share_img.transform.localScale;
-        share_img.transform.localScale = scale / 2f;
+        GameObject moreGames_img = completePanel.transform.GetChild(9).gameObject;
+        Vector3 scale = moreGames_img.transform.localScale;
+        moreGames_img.transform.localScale = scale / 2f;
 
         SoundManager.PlayButtonClickSound();
     }
 
     public void EndMoreGamesReleased()
     {
-        GameObject share_img = completePanel.transform.GetChild(9).gameObject;
-        Vector3 scale = share_img.transform.localScale;
-        share_img.transform.localScale = scale * 2f;
+        GameObject moreGames_img = completePanel.transform.GetChild(9).gameObject;
+        Vector3 scale = moreGames_img.transform.localScale;
+        moreGames_img.transform.localScale = scale * 2f;
 
         AllAdsManager.ShowMoreGames();
     }
@@ -664,17 +664,17 @@ public class MainCamPlayScreen : MonoBehaviour
 
     public void FailMoreGameClicked()
     {
-        GameObject home_img = failPanel.transform.GetChild(7).gameObject;
-        Vector3 scale = home_img.transform.localScale;
-        home_img.transform.localScale = scale / 2f;
+        GameObject moreGames_img = failPanel.transform.GetChild(7).gameObject;
+        Vector3 scale = moreGames_img.transform.localScale;
+        moreGames_img.transform.localScale = scale / 2f;
         SoundManager.PlayButtonClickSound();
     }
 
     public void FailMoreGameReleased()
     {
-        GameObject home_img = failPanel.transform.GetChild(7).gameObject;
-        Vector3 scale = home_img.transform.localScale;
-        home_img.transform.localScale = scale * 2f;
+        GameObject moreGames_img = failPanel.transform.GetChild(7).gameObject;
+        Vector3 scale = moreGames_img.transform.localScale;
+        moreGames_img.transform.localScale = scale * 2f;
 
         AllAdsManager.ShowMoreGames();
     }
@@ -1456,10 +1456,10 @@ public class MainCamPlayScreen : MonoBehaviour
         GameObject checkPoint = null;
 
         List<GameObject> checkPointsList = new List<GameObject>();
-        GameObject environmentList = GameObject.Find("Environment");
-        for (int i = 0; i < environmentList.transform.childCount; i++)
+        GameObject environment = GameObject.Find("Environment");
+        for (int i = 0; i < environment.transform.childCount; i++)
         {
-            GameObject eItem = environmentList.transform.GetChild(i).gameObject;
+            GameObject eItem = environment.transform.GetChild(i).gameObject;
 
             // Exact name match, unlike the Contains match in GetEditorGameObjects. At least two
             // clones must exist or indexing throws.
@@ -1507,10 +1507,10 @@ public class MainCamPlayScreen : MonoBehaviour
         GameObject checkPoint = null;
 
         List<GameObject> checkPointsList = new List<GameObject>();
-        GameObject environmentList = GameObject.Find("Environment");
-        for (int i = 0; i < environmentList.transform.childCount; i++)
+        GameObject environment = GameObject.Find("Environment");
+        for (int i = 0; i < environment.transform.childCount; i++)
         {
-            GameObject eItem = environmentList.transform.GetChild(i).gameObject;
+            GameObject eItem = environment.transform.GetChild(i).gameObject;
 
             if (eItem.name == "Checkpoint(Clone)")
             {
@@ -1592,10 +1592,10 @@ public class MainCamPlayScreen : MonoBehaviour
 
     void EnableAllEnvironmentObjects()
     {
-        GameObject environmentList = GameObject.Find("Environment");
-        for (int i = 0; i < environmentList.transform.childCount; i++)
+        GameObject environment = GameObject.Find("Environment");
+        for (int i = 0; i < environment.transform.childCount; i++)
         {
-            GameObject eItem = environmentList.transform.GetChild(i).gameObject;
+            GameObject eItem = environment.transform.GetChild(i).gameObject;
 
             string name = eItem.name;
 
@@ -1604,21 +1604,21 @@ public class MainCamPlayScreen : MonoBehaviour
             // checkpoint.
             if (name.StartsWith("Star"))
             {
-                GameObject star = environmentList.transform.GetChild(i).gameObject;
+                GameObject star = environment.transform.GetChild(i).gameObject;
                 star.GetComponent<StarScript>().EnableMeForCheckPoint();
 
             }
 
             if (name.StartsWith("Trophy"))
             {
-                GameObject trophy = environmentList.transform.GetChild(i).gameObject;
+                GameObject trophy = environment.transform.GetChild(i).gameObject;
                 trophy.GetComponent<TrophyScript>().EnableMeForCheckPoint();
             }
 
             if (name.StartsWith("Car"))
             {
-                GameObject trophy = environmentList.transform.GetChild(i).gameObject;
-                trophy.GetComponent<CarScript>().RebornCar();
+                GameObject car = environment.transform.GetChild(i).gameObject;
+                car.GetComponent<CarScript>().RebornCar();
             }
 
 

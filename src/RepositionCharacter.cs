@@ -34,10 +34,10 @@ public class RepositionCharacter : MonoBehaviour {
 
     void ApplyAnimationAndDestroyThisScript()
     {
-        GUIEffects sentFix = gameObject.AddComponent<GUIEffects>();
-        sentFix.isCommonParams = true;
-        sentFix.commonEaseType = GUITween.EaseType.spring;
-        sentFix.isMoveFromLeft = true;
+        GUIEffects effects = gameObject.AddComponent<GUIEffects>();
+        effects.isCommonParams = true;
+        effects.commonEaseType = GUITween.EaseType.spring;
+        effects.isMoveFromLeft = true;
 
         Destroy(GetComponent<RepositionCharacter>());
     }

@@ -124,11 +124,11 @@ public class SetEdgeColliderValues : MonoBehaviour {
 
     public void FirstPointPlus()
     {
-        int pointCount = 0;
+        int pointIndex = 0;
         Vector2[] edge = GetComponent<EdgeCollider2D>().points;
 
-        edge[pointCount].x = edge[pointCount].x + x / 10;
-        edge[pointCount].y = edge[pointCount].y - y / 10;
+        edge[pointIndex].x = edge[pointIndex].x + x / 10;
+        edge[pointIndex].y = edge[pointIndex].y - y / 10;
 
         GetComponent<EdgeCollider2D>().points = edge;
     }
@@ -136,22 +136,22 @@ public class SetEdgeColliderValues : MonoBehaviour {
 
     public void FirstPointMinus()
     {
-        int pointCount = 0;
+        int pointIndex = 0;
         Vector2[] edge = GetComponent<EdgeCollider2D>().points;
 
-        edge[pointCount].x = edge[pointCount].x - x / 10;
-        edge[pointCount].y = edge[pointCount].y + y / 10;
+        edge[pointIndex].x = edge[pointIndex].x - x / 10;
+        edge[pointIndex].y = edge[pointIndex].y + y / 10;
 
         GetComponent<EdgeCollider2D>().points = edge;
     }
 
     public void SecondPointPlus()
     {
-        int pointCount = 1;
+        int pointIndex = 1;
         Vector2[] edge = GetComponent<EdgeCollider2D>().points;
 
-        edge[pointCount].x = edge[pointCount].x + x / 10;
-        edge[pointCount].y = edge[pointCount].y - y / 10;
+        edge[pointIndex].x = edge[pointIndex].x + x / 10;
+        edge[pointIndex].y = edge[pointIndex].y - y / 10;
 
         GetComponent<EdgeCollider2D>().points = edge;
     }
@@ -159,11 +159,11 @@ public class SetEdgeColliderValues : MonoBehaviour {
 
     public void SecondPointMinus()
     {
-        int pointCount = 1;
+        int pointIndex = 1;
         Vector2[] edge = GetComponent<EdgeCollider2D>().points;
 
-        edge[pointCount].x = edge[pointCount].x - x / 10;
-        edge[pointCount].y = edge[pointCount].y + y / 10;
+        edge[pointIndex].x = edge[pointIndex].x - x / 10;
+        edge[pointIndex].y = edge[pointIndex].y + y / 10;
 
         GetComponent<EdgeCollider2D>().points = edge;
     }

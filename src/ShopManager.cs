@@ -52,10 +52,10 @@ public class ShopManager : MonoBehaviour {
 
     public void GetHeartAndStars()
     {
-        Text textR = heartPanel.transform.GetChild(1).gameObject.GetComponent<Text>();
-        textR.text = "" + PlayerPrefs.GetInt("TotalLives", 10);
-        Text textT = starPanel.transform.GetChild(1).gameObject.GetComponent<Text>();
-        textT.text = "" + PlayerPrefs.GetInt("TotalStars", 0);
+        Text heartText = heartPanel.transform.GetChild(1).gameObject.GetComponent<Text>();
+        heartText.text = "" + PlayerPrefs.GetInt("TotalLives", 10);
+        Text starText = starPanel.transform.GetChild(1).gameObject.GetComponent<Text>();
+        starText.text = "" + PlayerPrefs.GetInt("TotalStars", 0);
 
     }
 

@@ -6,16 +6,16 @@ public class SkaterScript : MonoBehaviour {
 
 	void Start()
     {
-        float x = Camera.main.orthographicSize * 2.0f;
-        float y = Screen.width;
-        float y2 = Screen.height;
+        float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
+        float screenWidth = Screen.width;
+        float screenHeight = Screen.height;
 
-        float x2 = (y / y2) *x;
-        float x3 = x2 * -0.25f;
+        float worldScreenWidth = (screenWidth / screenHeight) *worldScreenHeight;
+        float startX = worldScreenWidth * -0.25f;
 
 
-        transform.localPosition = new Vector3(x3,transform.localPosition.y,0);
-        startMarker.transform.localPosition = new Vector3(x3-2, startMarker.transform.localPosition.y, 0) ;
+        transform.localPosition = new Vector3(startX,transform.localPosition.y,0);
+        startMarker.transform.localPosition = new Vector3(startX-2, startMarker.transform.localPosition.y, 0) ;
         
     }
 	

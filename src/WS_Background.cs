@@ -16,11 +16,11 @@ public class WS_Background : MonoBehaviour
 		//create a new gameobject
 		GameObject go = new GameObject ();
 		//add SpriteRenderer
-		SpriteRenderer obgsr = go.AddComponent<SpriteRenderer> ();
+		SpriteRenderer oldBackground = go.AddComponent<SpriteRenderer> ();
 		//give it this sprite_renderer component
-		obgsr.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
+		oldBackground.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
 		//set its sorting order
-		obgsr.sortingOrder = 1;
+		oldBackground.sortingOrder = 1;
 		//add the FitSpriteToScreen Sprite
 		go.AddComponent<FitSpriteToScreen> ();
 		//add a image fader in it and fade it out
@@ -40,11 +40,11 @@ public class WS_Background : MonoBehaviour
 		//create a new gameobject
 		GameObject go = new GameObject ();
 		//add SpriteRenderer
-		SpriteRenderer obgsr = go.AddComponent<SpriteRenderer> ();
+		SpriteRenderer oldBackground = go.AddComponent<SpriteRenderer> ();
 		//give it this sprite_renderer component
-		obgsr.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
+		oldBackground.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
 		//set its sorting order
-		obgsr.sortingOrder = 1;
+		oldBackground.sortingOrder = 1;
 		//add the FitSpriteToScreen Sprite
 		go.AddComponent<FitSpriteToScreen> ();
 		//add a image fader in it and fade it out
@@ -63,11 +63,11 @@ public class WS_Background : MonoBehaviour
 		//create a new gameobject
 		GameObject go = new GameObject ();
 		//add SpriteRenderer
-		SpriteRenderer obgsr = go.AddComponent<SpriteRenderer> ();
+		SpriteRenderer oldBackground = go.AddComponent<SpriteRenderer> ();
 		//give it this sprite_renderer component
-		obgsr.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
+		oldBackground.sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
 		//set its sorting order
-		obgsr.sortingOrder = 1;
+		oldBackground.sortingOrder = 1;
 		//add the FitSpriteToScreen Sprite
 		go.AddComponent<FitSpriteToScreen> ();
 		//add a image fader in it and fade it out
