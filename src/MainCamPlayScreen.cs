@@ -84,8 +84,8 @@ public class MainCamPlayScreen : MonoBehaviour
         PlayerPrefs.DeleteKey("CurrentLives");
         ChangeLifeTrophyStar();
         // Called once at start to take the first snapshot of stars, trophies and score for
-        // respawning. It raises checkPointsCompleted to 1, so line 84 sets it back to 0 to mean
-        // "no checkpoint yet".
+        // respawning. It raises checkPointsCompleted to 1, which is set back to 0 just after, to
+        // mean "no checkpoint yet".
         CheckPointReached();
 
         // Must come after CheckPointReached above. Without it a respawn before the first
@@ -300,7 +300,7 @@ public class MainCamPlayScreen : MonoBehaviour
         float delay = 0.1f;
 
         shoveitText.SetActive(true);
-        GUITween.RotateBy(shoveitText, GUITween.Hash("x", 0f, "y", 2f, "z", 0f, "time", 0.5f, "delay", delay,
+        GUITween.RotateBy(shoveitText, GUITween.Hash("x", 0f, "y", 2f, "z", 0f, "time", time, "delay", delay,
                        "islocal", true, "easetype", GUITween.EaseType.spring));
 
         Invoke("DisableShoveItText", time + delay);
@@ -1002,7 +1002,7 @@ public class MainCamPlayScreen : MonoBehaviour
     void ReviewNow()
     {
         PlayerPrefs.SetInt("AlreadyReviewed", 1);
-        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.skaterapp");
+        Application.OpenURL(ANDROID_LINK);
     }
 
 
