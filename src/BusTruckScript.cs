@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Sets up colliders by object name. A bus or truck gets one solid box tagged Ground, so the player

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Editor-side builder that chains sprite pieces onto the one held in lastCreated. Each Create
